@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+/// <summary>
+/// Holds no state or behaviour; Start and Update are empty.
+/// </summary>
+public class avatarTalk : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+       
+    }
+	
+	// Update is called once per frame
+	void Update () {
+       
+	}
+}

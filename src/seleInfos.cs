@@ -1,0 +1,143 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using System.Xml;
+
+/// <summary>
+/// Choice texts loaded from Resources "Data/seleInfo" into a static table keyed by id, then by the
+/// country text in the first column.
+/// </summary>
+public class seleInfos : MonoBehaviour {
+    public Text readData;
+
+    // Use this for initialization
+    public static Dictionary<string, List<Dictionary<string, ArrayList>>> langhuageDire = new Dictionary<string, List<Dictionary<string, ArrayList>>>();
+
+    void Start()
+    {
+        // The table is static, so only the first instance to start reads the file.
+        if (langhuageDire.Count == 0)
+        {
+            newRead();
+        }
+    }
+
+    public static ArrayList getTalkList(int time)
+    {
+        string me = string.Empty;
+        //获取系统语言
+        SystemLanguage language = Application.systemLanguage;
+        {
+            // All Chinese variants share one key, and every language but Chinese and Japanese uses
+            // "USA"; these keys must equal the first cell of the rows exactly.
+            if (language == SystemLanguage.Chinese || language == SystemLanguage.ChineseSimplified || language == SystemLanguage.ChineseTraditional)
+            {
+                me = "中国";
+            }
+            else if (language == SystemLanguage.Japanese)
+            {
+                me = "日本";
+            }
+            else
+            {
+                me = "USA";
+            }
+        }
+        //创建
+        if (!langhuageDire.ContainsKey(string.Empty + time))
+        {
+            print("当前EXCEl里没有该对话id，请添加time--" + time);
+            return null;
+        }
+        // Returns the first row for this id whose country matches.
+        for (int i = 0; i < langhuageDire[time.ToString()].Count; i++)
+        {
+            foreach (KeyValuePair<string, ArrayList> pairs in langhuageDire[time.ToString()][i])
+            {
+                if (pairs.Key == me)
+                {
+                    return pairs.Value;
+                }
+            }
+        }
+        print("当前EXCEl里没有该国家提示，请添加Contury--" + me);
+        return null;
+    }
+
+    void newRead()
+    {
+        XmlDocument xmldoc = new XmlDocument();
+        xmldoc.XmlResolver = null;
+        TextAsset ttt = Resources.Load("Data/seleInfo") as TextAsset;
+        xmldoc.LoadXml(ttt.text);
+        XmlNodeList tem = null;
+        // Takes the child of the last top-level node whose first attribute is "Sheet1"; its first
+        // child holds the rows.
+        foreach (XmlNode xn in xmldoc.LastChild.ChildNodes)
+        {
+            if (xn.Attributes.Count > 0 && xn.Attributes[0].Value == "Sheet1")
+            {
+                tem = xn.FirstChild.ChildNodes;
+            }
+        }
+        if (tem != null)
+        {
+            int i = 0;
+            foreach (XmlNode path in tem)
+            {
+                if (path.Name == "Row")
+                {
+                    i++;
+                    // The first row is the header.
+                    if (i == 1)
+                    {
+                        //第一行不存储
+                        continue;
+                    }
+                    if (path.ChildNodes[0] != null && path.ChildNodes[0].ChildNodes[0] != null)
+                    {
+                        Dictionary<string, ArrayList> menu = new Dictionary<string, ArrayList>();
+                        ArrayList talkList = new ArrayList();
+                        //获取要读语言的国家
+                        string conutry = path.ChildNodes[0].ChildNodes[0].InnerText;
+                        string time = path.ChildNodes[1].ChildNodes[0].InnerText;
+                        // An empty id cell ends the whole read, so no row after it is loaded.
+                        if (time == string.Empty)
+                        {
+                            return;
+                        }
+                        // Normalises the id so that a cell of "05" is stored as "5" and matches
+                        // getTalkList(5); an id that is not a number throws here and stops the
+                        // load.
+                        time = int.Parse(time).ToString();
+                        // Lines start at the third column; empty cells are dropped, so the indices
+                        // of later lines shift down.
+                        for (int j = 2; j < path.ChildNodes.Count; j++)
+                        {
+                            if (path.ChildNodes[j].ChildNodes[0] != null)
+                            {
+                                talkList.Add(path.ChildNodes[j].ChildNodes[0].InnerText);
+                            }
+                        }
+
+                        List<Dictionary<string, ArrayList>> tt = new List<Dictionary<string, ArrayList>>();
+                        menu.Add(conutry, talkList);
+                        tt.Add(menu);
+                        // A repeated id throws on Add, and the catch then appends this country's
+                        // lines to the existing list for that id.
+                        try
+                        {
+                            langhuageDire.Add(time, tt);
+
+                        }
+                        catch (System.ArgumentException)
+                        {
+                            langhuageDire[time].Add(menu);
+                        }
+                    }
+                }
+            }
+        }
+    }
+}
