@@ -70,6 +70,19 @@ public class DSPanel : MonoBehaviour
 	}
 
 	public void onClick(GameObject go){
+		if (isClick)
+			return;
+		Transform RT = go.transform;
+		audioManager.GetInstance ().PlaySoundEffect ("music/btnCommon");
+		if (RT == close_btn1) {
+			isClick = true;
+			root.DOScale (new Vector3 (0, 0, 0), 0.4f).SetEase (Ease.InBack).OnKill (() => { Destroy (gameObject); });
+		} else if (RT == ds1)
+			GameManager.GetInstance ().BuyProduct ("siji_ds1");
+		else if (RT == ds2)
+			GameManager.GetInstance ().BuyProduct ("siji_ds2");
+		else if (RT == ds3)
+			GameManager.GetInstance ().BuyProduct ("siji_ds3");
 	}
 
 	void Update () {

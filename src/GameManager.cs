@@ -150,6 +150,7 @@ public class GameManager : MonoBehaviour
 		// This runs before the hasInit early return, so a saved hint cooldown resumes on every
 		// launch.
 		StartCD ();
+		NetTimeId = timerManager.GetInstance ().addTimer (3f, 10f, showNoNetPanel);
 		if (PlayerPrefs.GetInt ("hasInit", 0) == 1) {
 			return;
 		}
@@ -286,6 +287,7 @@ public class GameManager : MonoBehaviour
 
 	public void loadOver()
 	{
+		TimerID = timerManager.GetInstance ().addTimer (60f, 60f, showNextAD);
 	}
 
 	/// <summary>
@@ -589,6 +591,7 @@ public class GameManager : MonoBehaviour
 	public void buyAllHelp()
 	{
 		GetInstance().showWaiting (30);
+		PurchaseManager.GetInstance().Buyproduct("siji_allhelp");
 	}
 
 	public void Failed()

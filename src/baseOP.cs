@@ -28,6 +28,9 @@ public class baseOP : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
         LevelInGame = 1;            //目前没有关卡的设计，所以就先弄1；
+        SQLManager.GetInstance().registerGlobalOBJ((_opType == OPType.getItem ? "_GetItemState_" : _opType == OPType.putItem ? "_PutItemState_" : "_GuiZiState_") + SQL_save_name, gameObject);
+        if (_opType == OPType.getItem)
+            NewEventInterface.AddOnEvent(transform, tr => gameSceneManager.instance.getItem(transform, SQL_save_name));
         // A scene of 0 means unset, so the object keeps the active state it was given in the
         // scene.
         if (sceneInGame == 0)
@@ -47,6 +50,7 @@ public class baseOP : MonoBehaviour {
         {
             return;
         }
+        changeState(value);
     }
 
     void changeState(string value)

@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using DG.Tweening;
 
 /// <summary>
-/// Message box with a shop button; both buttons close the panel, and the shop button first shows
-/// the waiting screen.
+/// Message box with a shop button; both buttons close the panel, and the shop button first starts
+/// the level unlock purchase.
 /// </summary>
 public class messageBox : MonoBehaviour {
 	Transform shop_btn;
@@ -32,7 +32,7 @@ public class messageBox : MonoBehaviour {
 		Transform parent = go.transform;
 		audioManager.GetInstance ().PlaySoundEffect ("music/btnCommon");
 		if (parent == shop_btn) {			
-			GameManager.GetInstance ().showWaiting (30);
+			GameManager.GetInstance ().BuyProduct ("siji_unlock");
 		} 
 		root.DOScale (0, 0.3f).SetEase(Ease.InBack).OnKill(()=>{Destroy (gameObject);});
 	}

@@ -40,8 +40,7 @@ public class shopPanel : MonoBehaviour
         detil2 = transform.Find("root/detil2").GetComponent<Text>();
         detil3 = transform.Find("root/detil3").GetComponent<Text>();
 
-        // All four buttons route to the same onClick, which currently does nothing, so clicks on
-        // this panel have no effect.
+        // All four buttons route to the same onClick.
         EventInterface.AddOnEvent(btn1.gameObject, gameObject, "onClick", "onClick");	
         EventInterface.AddOnEvent(btn2.gameObject,gameObject,"onClick","onClick");
         EventInterface.AddOnEvent(btn3.gameObject,gameObject,"onClick","onClick");
@@ -65,6 +64,21 @@ public class shopPanel : MonoBehaviour
 
     public void onClick(GameObject go)
     {
+        if (isClick)
+            return;
+        Transform RT = go.transform;
+        audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
+        if (RT == close_btn1)
+        {
+            isClick = true;
+            root.DOScale(new Vector3(0, 0, 0), 0.4f).SetEase(Ease.InBack).OnKill(() => { Destroy(gameObject); });
+        }
+        else if (RT == btn1)
+            GameManager.GetInstance().BuyProduct("siji_gold");
+        else if (RT == btn2)
+            GameManager.GetInstance().BuyProduct("siji_meigui1");
+        else if (RT == btn3)
+            GameManager.GetInstance().BuyProduct("siji_meigui999");
     }
 
     void Update()

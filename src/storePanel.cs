@@ -94,8 +94,7 @@ public class storePanel : MonoBehaviour
         root.DOScale(new Vector3(0, 0, 0), 0.4f).SetEase(Ease.InBack).OnKill(() => { Destroy(gameObject);});
         if (RT == btn1)
         {
-           // This branch only shows the waiting indicator for 30 and starts no purchase here.
-           GameManager.GetInstance().showWaiting(30);
+           GameManager.GetInstance().buyHelp();
         }
         else if (RT == btn2)
         {

@@ -1,0 +1,7 @@
+//操作类型
+public enum OPType
+{
+    getItem,
+    putItem,
+    heidOrShowOp
+}
