@@ -13,6 +13,12 @@ public class NewEventInterface : MonoBehaviour, IPointerClickHandler
 
     public static void AddOnEvent(Transform tr, callBC cb, string eventName = "onClick")
     {
+        // Callers wire every button they might have (scenePanel_common: btn_1..btn_21); a missing
+        // one is skipped.
+        if (tr == null)
+        {
+            return;
+        }
         NewEventInterface ei = tr.GetComponent<NewEventInterface>();
         if (ei == null)
         {

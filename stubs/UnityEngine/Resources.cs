@@ -189,11 +189,11 @@ namespace UnityEngine
                 if (type == typeof(GameObject)) return t.gameObject;
                 return t.gameObject.GetComponent(type);
             }
+            if (type.IsPrimitive) return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
             float[] n = text.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
             if (type == typeof(Vector2)) return new Vector2(n[0], n[1]);
             if (type == typeof(Vector3)) return new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
-            if (type == typeof(Color)) return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1f);
-            return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+            return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1f);
         }
     }
 
