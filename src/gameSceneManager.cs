@@ -166,15 +166,11 @@ public class gameSceneManager : MonoBehaviour
     void lookItem()
     {   
 
-        if (itemShowPanel == null)
-        {
-            itemShowPanel = showPanel("itemShow", false);
-            itemShowPanel.gameObject.SendMessage("showItem", seleOBJ.name);
-        }
+        itemShowPanel = showPanel("itemShow", false);
 
         if (itemShowPanel != null)
         {
-            itemShowPanel.gameObject.SendMessage("showItem", seleOBJ.name);
+            itemShowPanel.gameObject.SendMessage("show", seleOBJ.name);
         }
 
     }
