@@ -24,6 +24,12 @@ public class readSeleInfoPanel : MonoBehaviour
     {
         callBack = CB;
         ArrayList seleList = seleInfos.getTalkList(id);
+        // A missing sheet row has no choices to offer: the panel closes without a callback.
+        if (seleList == null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         for (int i = 0; i < seleList.Count; i++)
         {
             Transform sele = Instantiate(itemTemp);

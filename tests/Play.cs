@@ -25,7 +25,12 @@ public static class Play
     }
 
     /// <summary>Runs a body that captures nothing, in a fresh game.</summary>
-    public static void Run(Action body)
+    public static void Run(Action body) { Run(body, null); }
+
+    /// <summary>Runs a body that captures nothing with one argument (a theory's value).</summary>
+    public static void Run<T>(Action<T> body, T arg) { Run(body, new object[] { arg }); }
+
+    static void Run(Delegate body, object[] args)
     {
         var context = new Fresh();
         Assembly tests = context.LoadFromAssemblyName(typeof(Play).Assembly.GetName());
@@ -35,7 +40,7 @@ public static class Play
         Environment.SetEnvironmentVariable("GAME_RESOURCES", Level);
         Environment.SetEnvironmentVariable("GAME_OFFLINE", null);
         System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
-        try { method.Invoke(method.IsStatic ? null : Activator.CreateInstance(method.DeclaringType, true), null); }
+        try { method.Invoke(method.IsStatic ? null : Activator.CreateInstance(method.DeclaringType, true), args); }
         catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
     }
 
