@@ -42,6 +42,7 @@ public static class Play
         System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
         try { method.Invoke(method.IsStatic ? null : Activator.CreateInstance(method.DeclaringType, true), args); }
         catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+        finally { try { Directory.Delete(data, true); } catch (IOException) { } }
     }
 
     /// <summary>Starts the game as the player does (nothing reaches the network) and runs a

@@ -122,4 +122,14 @@ public class SceneTests
         Assert.True(Play.Shown(Level1.W + "sceneOBJ1/key"));
         Assert.Empty(Host.Errors);
     });
+
+    [Fact]
+    public void InAGameSceneTheInterstitialShowsAfterItsInterval() => Play.Run(() =>
+    {
+        Level1.Enter();
+        Host.Wait(58f);
+        Assert.False(Play.Printed("ad: show interstitial"));
+        Host.Wait(2f);
+        Assert.True(Play.Printed("ad: show interstitial"));
+    });
 }
