@@ -27,7 +27,7 @@ namespace UnityEngine
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name; }
 
-        public static void Destroy(Object obj, float t = 0f) { Host.DestroyLater(obj); }
+        public static void Destroy(Object obj) { Host.DestroyLater(obj); }
         public static void DestroyObject(Object obj) { Host.DestroyLater(obj); }
         public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target)
@@ -141,8 +141,6 @@ namespace UnityEngine
         public override string name { get { return owner.name; } set { owner.name = value; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public void SendMessage(string methodName) { owner.SendMessage(methodName, null); }
         public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
     }
