@@ -64,4 +64,23 @@ public class SmallScriptTests
         Assert.True(Play.Shown(Level2.Room));
         Assert.Empty(Host.Errors);
     });
+
+    [Fact]
+    public void TheMapMovesItsLayersAndTheMaskShowsAndHidesBoth() => Play.Run(() =>
+    {
+        Level2.Enter();
+        Play.Click(Level2.Room + "/mask11/root/bg/btn_2");
+        Transform map = GameObject.Find(Small + "/map").transform;
+        // The scroll view's value-changed event and a button's click call these methods by name.
+        map.Find("Content").localPosition = new Vector3(-600f, 0f, 0f);
+        map.gameObject.SendMessage("OnValueChange");
+        Assert.Equal(-600f, map.Find("1").localPosition.x);
+        Assert.Equal(-290f, map.Find("2").localPosition.x);
+        Assert.Equal(-30f, map.Find("6").localPosition.x);
+        map.gameObject.SendMessage("heid");
+        Assert.False(Play.Shown(Small + "/map/1") || Play.Shown(Small + "/map/2"));
+        map.gameObject.SendMessage("show");
+        Assert.True(Play.Shown(Small + "/map/1") && Play.Shown(Small + "/map/2"));
+        Assert.Empty(Host.Errors);
+    });
 }
