@@ -590,8 +590,7 @@ public class GameManager : MonoBehaviour
 
 	public void buyAllHelp()
 	{
-		GetInstance().showWaiting (30);
-		PurchaseManager.GetInstance().Buyproduct("siji_allhelp");
+		BuyProduct ("siji_allhelp");
 	}
 
 	public void Failed()

@@ -77,12 +77,11 @@ namespace UnityEngine
         {
             get
             {
-                string path = Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
-                if (values != null && path == file) return values;
-                file = path;
+                if (values != null) return values;
+                file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
                 values = new Dictionary<string, object>();
-                if (File.Exists(path))
-                    foreach (string line in File.ReadAllLines(path))
+                if (File.Exists(file))
+                    foreach (string line in File.ReadAllLines(file))
                     {
                         string[] p = line.Split('\t');
                         if (p.Length < 3) continue;
