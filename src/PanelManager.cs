@@ -36,7 +36,6 @@ public class PanelManager : MonoBehaviour
             history.Remove(panel);
             panel.transform.SetParent(panelRoot, false);
             panel.SetActive(false);
-            panel.SetActive(true);
         }
         else
         {
@@ -46,7 +45,10 @@ public class PanelManager : MonoBehaviour
                 Debug.Log("没有找到界面 " + path + panelName);
                 return null;
             }
+            // The copy starts inactive, so it wakes only once it is in the history.
+            prefab.SetActive(false);
             panel = Instantiate(prefab, panelRoot);
+            prefab.SetActive(true);
             panel.name = panelName;
             panels[panelName] = panel;
         }
@@ -55,6 +57,7 @@ public class PanelManager : MonoBehaviour
             last.SetActive(false);
         }
         history.Add(panel);
+        panel.SetActive(true);
         return panel;
     }
 
@@ -96,8 +99,7 @@ public class PanelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The panel below the one holding tr; while a window is being instantiated (not yet in the
-    /// history) it is the current top.
+    /// The panel below the one holding tr.
     /// </summary>
     public GameObject GetCallPanel(Transform tr)
     {
@@ -109,7 +111,7 @@ public class PanelManager : MonoBehaviour
                 return index > 0 ? history[index - 1] : null;
             }
         }
-        return history.Count > 0 ? history[history.Count - 1] : null;
+        return null;
     }
 
     //加载其他界面（不进历史）

@@ -15,17 +15,23 @@ public class baseGuizi : MonoBehaviour
     protected void Awake()
     {
         // 0 and an empty CallObj mean: the current level, scene and the panel that opened this one.
+        // An Event_guiziContl reads its children at scene 0, so they keep it.
         if (LevelInGame == 0)
         {
             LevelInGame = GameManager.cur_level;
         }
-        if (sceneInGame == 0)
+        if (sceneInGame == 0 && GetComponentInParent<Event_guiziContl>() == null)
         {
             sceneInGame = GameManager.cur_scene;
         }
         if (CallObj == null)
         {
             CallObj = PanelManager.GetInstance().GetCallPanel(transform);
+            // A scene panel keeps its openGuiziRoot under mask11/root/bg.
+            if (CallObj != null && CallObj.transform.Find("mask11/root/bg") != null)
+            {
+                CallObj = CallObj.transform.Find("mask11/root/bg").gameObject;
+            }
         }
     }
 

@@ -28,9 +28,19 @@ public class baseOP : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
         LevelInGame = 1;            //目前没有关卡的设计，所以就先弄1；
-        SQLManager.GetInstance().registerGlobalOBJ((_opType == OPType.getItem ? "_GetItemState_" : _opType == OPType.putItem ? "_PutItemState_" : "_GuiZiState_") + SQL_save_name, gameObject);
-        if (_opType == OPType.getItem)
-            NewEventInterface.AddOnEvent(transform, tr => gameSceneManager.instance.getItem(transform, SQL_save_name));
+        switch (_opType)
+        {
+            case OPType.getItem:
+                SQLManager.GetInstance().registerGlobalOBJ("_GetItemState_" + SQL_save_name, gameObject);
+                NewEventInterface.AddOnEvent(transform, getItemClick);
+                break;
+            case OPType.putItem:
+                SQLManager.GetInstance().registerGlobalOBJ("_PutItemState_" + SQL_save_name, gameObject);
+                break;
+            default:
+                SQLManager.GetInstance().registerGlobalOBJ("_GuiZiState_" + SQL_save_name, gameObject);
+                break;
+        }
         // A scene of 0 means unset, so the object keeps the active state it was given in the
         // scene.
         if (sceneInGame == 0)
@@ -41,6 +51,11 @@ public class baseOP : MonoBehaviour {
         // Load always uses the hide/show mapping, whatever _opType is: "0" shows, "1" hides, and
         // any other value leaves the state unchanged.
         changeHeidOrShowOp(SQLManager.GetInstance().GetOP(_opType, SQL_save_name, LevelInGame, sceneInGame));
+    }
+
+    void getItemClick(Transform tr)
+    {
+        gameSceneManager.instance.getItem(transform, SQL_save_name);
     }
 
     //用于接受其他物体操作或者点击该物体进行运算影响自己状态

@@ -14,7 +14,7 @@ public class homePanel : MonoBehaviour
     {
         instance = this;
         goldText = transform.Find("gold").GetComponent<Text>();
-        string[] btns = { "start", "voice", "restart", "reset", "intro", "follow", "donate", "rate", "more", "shop", "store" };
+        string[] btns = { "start", "voice", "restart", "reset", "intro", "follow", "donate", "rate", "more", "shop" };
         for (int i = 0; i < btns.Length; i++)
         {
             NewEventInterface.AddOnEvent(transform.Find(btns[i]), Click);
@@ -58,9 +58,6 @@ public class homePanel : MonoBehaviour
                 break;
             case "shop":
                 showPanel("shopPanel");
-                break;
-            case "store":
-                GameManager.GetInstance().showStore();
                 break;
         }
     }

@@ -187,6 +187,7 @@ public class scenePanel_common : MonoBehaviour {
 
             transform.SetParent(gameSceneManager.instance.transform,false);
             gameSceneManager.isUIShow = false;
+            gameSceneManager.instance.lastPanel(true, false);
         });
 
         

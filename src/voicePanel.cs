@@ -88,9 +88,11 @@ public class voicePanel : MonoBehaviour
             // true selects the music volume, false the effect volume, as in GetVolume above.
             float v =  slider_mainVoice.gameObject.GetComponent<Slider>().value;
             audioManager.GetInstance().SetVolume(v,true);
+            changeValue();
         }else if(RT == effect_voice){
             float v = effect_voice.gameObject.GetComponent<Slider>().value;
             audioManager.GetInstance().SetVolume(v,false);
+            changeValue2();
         }
     }
 

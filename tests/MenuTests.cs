@@ -63,6 +63,10 @@ public class MenuTests
         Play.Click(Home + "/voice");
         Assert.True(Host.Slide("Canvas_ui/Root/voicePanel(Clone)/root/mainVoice", 0.25f));
         Assert.True(Host.Slide("Canvas_ui/Root/voicePanel(Clone)/root/effectVoice", 0.5f));
+        Host.Wait(0.2f);
+        // Each bar shrinks by its slider's share of the width.
+        Assert.Equal(150f, GameObject.Find("Canvas_ui/Root/voicePanel(Clone)/root/voice1").GetComponent<RectTransform>().sizeDelta.x, 3);
+        Assert.Equal(100f, GameObject.Find("Canvas_ui/Root/voicePanel(Clone)/root/voice2").GetComponent<RectTransform>().sizeDelta.x, 3);
         Play.Click("Canvas_ui/Root/voicePanel(Clone)/root/close");
         Host.Wait(0.3f);
         Assert.False(Play.Shown("Canvas_ui/Root/voicePanel(Clone)"));

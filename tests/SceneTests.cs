@@ -53,7 +53,10 @@ public class SceneTests
         Assert.True(Play.Shown(Level1.W + "btn_20"));
         Assert.Equal(1, GameManager.cur_scene);
 
+        // The door window opens the door and closes; world1 stays.
         Level1.Open(20);
+        Assert.False(Play.Shown("Canvas_scene/PanelRoot/s1_guizi20"));
+        Assert.True(Play.Shown("Canvas_scene/PanelRoot/world1"));
         Assert.True(Play.Shown("Canvas_scene/PanelRoot/PJPanel(Clone)"));
         Assert.False(Play.Shown(Level1.W + "btn_20"));
         Play.Click("Canvas_scene/PanelRoot/PJPanel(Clone)/bg/close");
@@ -73,7 +76,7 @@ public class SceneTests
         Level1.Enter();
         Play.Click(Level1.W + "btn_1");
         Assert.True(Play.Shown("Canvas_scene/PanelRoot/room2"));
-        Assert.Equal(0, GameManager.cur_scene);
+        Assert.Equal(3, GameManager.cur_scene);
 
         // btn_9 with no target goes back and re-enables the panel below.
         Play.Click("Canvas_scene/PanelRoot/room2/mask11/root/bg/btn_9");
@@ -84,13 +87,21 @@ public class SceneTests
         Play.Click(Level1.W + "btn_19");
         Assert.DoesNotContain(Host.Lines, l => l.Contains("s1_guizi19"));
 
-        // The return button shows once the panel has slid open; it slides the panel out.
+        // The return button shows once the room has slid open; it slides the room out, and world1
+        // comes back with its bar and scene as the caller of the next window.
+        Play.Click(Level1.W + "btn_1");
         Host.Wait(1f);
         Assert.True(Play.Shown(Level1.Bar + "itemRoot"));
-        Play.Click("Canvas_scene/PanelRoot/world1/returnBtn");
+        Play.Click("Canvas_scene/PanelRoot/room2/returnBtn");
         Assert.False(Play.Shown(Level1.Bar + "itemRoot"));
-        Host.Wait(1.1f);
-        Assert.True(Play.Shown("gameSceneManager/world1"));
+        Host.Wait(2.1f);
+        Assert.Equal("gameSceneManager", PanelManager.GetInstance().GetPanel("room2").transform.parent.name);
+        Assert.True(Play.Shown(Level1.Bar + "itemRoot"));
+        Assert.Equal(1, GameManager.cur_scene);
+        string cab = Level1.Open(2);
+        Play.Click(cab + "cab/close_btn");
+        Play.Click(cab + "cab/open_btn");
+        Assert.True(Level1.Active("world1", "mask11/root/bg/openGuiziRoot/box"));
         Assert.Empty(Host.Errors);
     });
 

@@ -11,6 +11,7 @@ public class StartTests
         Play.Start();
         Assert.True(Play.Shown("Canvas_scene/homePanel(Clone)"));
         Assert.Equal("X3", Play.Text("Canvas_scene/homePanel(Clone)/gold"));
+        Assert.False(Play.Shown("Canvas_scene/homePanel(Clone)/store"));
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "infoBD624.db")));
         Host.Wait(121);
         Assert.False(Play.Shown("Canvas_ui/Root/gotoChina(Clone)"));
@@ -51,11 +52,13 @@ public class StartTests
     [Fact]
     public void OfflineTheNoNetNoticeShowsAndItsButtonQuits() => Play.Run(() =>
     {
+        CultureInfo.CurrentUICulture = new CultureInfo("zh-CN");
         System.Environment.SetEnvironmentVariable("GAME_OFFLINE", "1");
         Play.Start();
         Assert.False(Play.Shown("Canvas_ui/Root/NoNetPanel(Clone)"));
         Host.Wait(2.1f);
-        Assert.Equal("No network", Play.Text("Canvas_ui/Root/NoNetPanel(Clone)/root/taitl"));
+        Assert.Equal("没有网络", Play.Text("Canvas_ui/Root/NoNetPanel(Clone)/root/taitl"));
+        Assert.DoesNotContain(Host.Lines, l => l.Contains("没有该国家提示"));
         Host.Wait(10);
         Assert.Single(Host.Show().Split('\n'), l => l == "Canvas_ui/Root/NoNetPanel(Clone)");
         Assert.False(Host.QuitRequested);

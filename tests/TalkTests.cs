@@ -46,6 +46,8 @@ public class TalkTests
         Assert.True(Play.Shown("Canvas_ui/Root/sleepPanel(Clone)"));
         Host.Wait(1.1f);
         Assert.Equal("Nothing happens.", Play.Text("Canvas_ui/Root/tipPanel(Clone)/info/Text"));
+        Host.Wait(3f);
+        Assert.False(Play.Shown("Canvas_ui/Root/sleepPanel(Clone)"));
         Assert.Empty(Host.Errors);
     });
 

@@ -18,11 +18,14 @@ public class WindowTests
         Assert.True(Play.Shown(w + "root/cover"));
 
         // Closing saves the root state and box; cover follows box's key as it changes.
+        // world1's box entry follows the cabinet at once.
         Play.Click(w + "root/cab/close_btn");
+        Assert.False(Level1.Active("world1", "mask11/root/bg/openGuiziRoot/box"));
         Assert.False(Play.Shown(w + "root/cab/root"));
         Assert.Equal(0, SQLManager.GetInstance().GetGuiZiState("box", 1, 1));
         Assert.False(SQLManager.GetInstance().GetOPState("cabRoot", 1, 1, true));
         Play.Click(w + "root/cab/open_btn");
+        Assert.True(Level1.Active("world1", "mask11/root/bg/openGuiziRoot/box"));
         Assert.False(Play.Shown(w + "root/cover"));
         Play.Click(w + "root/cab/close_btn");
         Assert.True(Play.Shown(w + "root/cover"));

@@ -141,6 +141,12 @@ namespace UnityEngine
         public override string name { get { return owner.name; } set { owner.name = value; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+                if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent(typeof(T)) != null) return t.gameObject.GetComponent<T>();
+            return default(T);
+        }
         public void SendMessage(string methodName) { owner.SendMessage(methodName, null); }
         public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
     }
