@@ -28,9 +28,10 @@ public class baseGuizi : MonoBehaviour
         {
             CallObj = PanelManager.GetInstance().GetCallPanel(transform);
             // A scene panel keeps its openGuiziRoot under mask11/root/bg.
-            if (CallObj != null && CallObj.transform.Find("mask11/root/bg") != null)
+            Transform bg = CallObj != null ? CallObj.transform.Find("mask11/root/bg") : null;
+            if (bg != null)
             {
-                CallObj = CallObj.transform.Find("mask11/root/bg").gameObject;
+                CallObj = bg.gameObject;
             }
         }
     }

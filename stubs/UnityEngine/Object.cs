@@ -144,7 +144,10 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)
-                if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent(typeof(T)) != null) return t.gameObject.GetComponent<T>();
+            {
+                Component c = t.gameObject.activeInHierarchy ? t.gameObject.GetComponent(typeof(T)) : null;
+                if (c != null) return (T)(object)c;
+            }
             return default(T);
         }
         public void SendMessage(string methodName) { owner.SendMessage(methodName, null); }
