@@ -31,7 +31,7 @@ public class Event_guiziContl : MonoBehaviour
         NewEventInterface.AddOnEvent(returnBtn, Click, "onClick");
         if (openOverMethod != string.Empty)
         {
-            CallObj = PanelManager.GetInstance().GetPanel(CallObjName).gameObject;
+            CallObj = PanelManager.GetInstance().GetPanel(CallObjName);
             if (CallObj == null)
             {
                 print("没有找到需要调用的物体");

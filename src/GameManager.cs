@@ -10,8 +10,8 @@ using Unity.Lang;
 public class GameManager : MonoBehaviour
 {
 	public static string GameID = "624";
-	public static string MoreGameURL = "http://203.0.113.7/android_google_1/";
-	public static string updataURL = "http://203.0.113.7/android_updata/";
+	public static string MoreGameURL = "https://203.0.113.7/android_google_1/";
+	public static string updataURL = "https://203.0.113.7/android_updata/";
 	public static string updata_apkURL = string.Empty;
 
 	public static int cur_level = 1;
@@ -695,7 +695,7 @@ public class GameManager : MonoBehaviour
 	}
 	public void showTip(int id)
 	{
-		if (tipPanelOBJ == null) {
+		if (tipPanelOBJ == null || tipPanelOBJ.GetComponent<showTipPanel> () == null) {
 			tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel" , GameObject.Find("Canvas_ui/Root").transform)as GameObject;
 		}
 		tipPanelOBJ.GetComponent<showTipPanel> ().showTalk (id);
@@ -705,7 +705,7 @@ public class GameManager : MonoBehaviour
 	public delegate void talkOverCallback();
 	public void showTip(int id , float showTime , showTipPanel_new.OverCallback cb = null)
 	{
-		if (tipPanelOBJ == null) {
+		if (tipPanelOBJ == null || tipPanelOBJ.GetComponent<showTipPanel_new> () == null) {
 			tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel_new" , GameObject.Find("Canvas_ui/Root").transform)as GameObject;
 		}
 		
@@ -766,8 +766,11 @@ public class GameManager : MonoBehaviour
 
 	IEnumerator closeCoro(int second)
 	{
+		// Only the panel this timeout was started for is closed.
+		GameObject panel = waitingPanel;
 		yield return new WaitForSeconds (second);
-		closeWaiting_ ();
+		if (waitingPanel == panel)
+			closeWaiting_ ();
 	}
 
 	public void goToWB()

@@ -83,6 +83,9 @@ public class MoreGameManager : MonoBehaviour{
 	}
 
 	void configDownLoadOver(){
+		// With no other games listed no icon is fetched, so the callback fires here.
+		if (urlList.Count == 0 && downLodeOver != null)
+			downLodeOver (isHaveInfo);
 		foreach (string key in urlList.Keys) {
 			StartCoroutine (downLoadImage (key));
 		}

@@ -78,17 +78,17 @@ public class SQLManager : MonoBehaviour {
 		{
 			svalue = value + string.Empty;
 		}
-		// The row key is "L" + level + scene + key + index with no separators. For example, level
-		// 2, scene 3, key "_OverGuiZi", index 0 gives "L23_OverGuiZi0", and the stored text is
-		// "L23_OverGuiZi0|5".
-		SQLiteTT.Instance.AddData("L"+level+scene+key+index,level,scene,"L"+level+scene+key+index+"|" + svalue);
+		// The row key is "L" + level + "_" + scene + key + index. For example, level 2, scene 3,
+		// key "_OverGuiZi", index 0 gives "L2_3_OverGuiZi0", and the stored text is
+		// "L2_3_OverGuiZi0|5".
+		SQLiteTT.Instance.AddData("L"+level+"_"+scene+key+index,level,scene,"L"+level+"_"+scene+key+index+"|" + svalue);
 		// Listeners are looked up by the bare key, without level, scene or index, so one
 		// registered object hears this key's changes for every level and scene.
 		callChange(key,svalue);
 	}
 	public void SaveDataByKey(string key,int level,int scene,int index,string value)
 	{
-		SQLiteTT.Instance.AddData("L"+level+scene+key+index,level,scene,"L"+level+scene+key+index+"|" + value);
+		SQLiteTT.Instance.AddData("L"+level+"_"+scene+key+index,level,scene,"L"+level+"_"+scene+key+index+"|" + value);
 		callChange(key,value);
 	}
 
@@ -96,7 +96,7 @@ public class SQLManager : MonoBehaviour {
 	public string GetDataByKey(string key,int level,int scene,int index)
 	{
 		// "-1" is treated as nothing stored. A saved value of -1 reads back the same way.
-		string svalue = SQLiteTT.Instance.GetValue("L"+level+scene+key+index);
+		string svalue = SQLiteTT.Instance.GetValue("L"+level+"_"+scene+key+index);
 		if(svalue == "-1")
 		{
 			return svalue;
@@ -237,7 +237,7 @@ public class SQLManager : MonoBehaviour {
 	{
 		// Built by hand, this key must match what GetDataByKey("AllCanOpenName", level, scene, 0)
 		// builds. No listener is notified.
-		SQLiteTT.Instance.AddData("L"+level+scene+"AllCanOpenName"+0,level,scene,"L"+level+scene+"AllCanOpenName"+0+"|" + str);
+		SQLiteTT.Instance.AddData("L"+level+"_"+scene+"AllCanOpenName"+0,level,scene,"L"+level+"_"+scene+"AllCanOpenName"+0+"|" + str);
 	}
 	//st1 是存入的以逗号分隔的字符串，key是要查找的值
 	private bool isContainsValue(string st1,string key)
@@ -335,7 +335,7 @@ public class SQLManager : MonoBehaviour {
 	}
 	public void SetAllDontCanOpenName(int level,int scene,string str)
 	{
-		SQLiteTT.Instance.AddData("L"+level+scene+"AllDontCanOpenName0",level,scene,"L"+level+scene+"AllDontCanOpenName0|" + str);
+		SQLiteTT.Instance.AddData("L"+level+"_"+scene+"AllDontCanOpenName0",level,scene,"L"+level+"_"+scene+"AllDontCanOpenName0|" + str);
 	}
 	public void deleDontCanOpenName(string index,int sceneIndex,int levelIndex)
 	{
@@ -380,7 +380,7 @@ public class SQLManager : MonoBehaviour {
 
 	public void SetAllShowOBJName(int level,int scene,string str)
 	{
-		SQLiteTT.Instance.AddData("L"+level+scene+"AllShowOBJName0",level,scene,"L"+level+scene+"AllShowOBJName0|" + str);
+		SQLiteTT.Instance.AddData("L"+level+"_"+scene+"AllShowOBJName0",level,scene,"L"+level+"_"+scene+"AllShowOBJName0|" + str);
 	}
 
 	//===============================max=======================================

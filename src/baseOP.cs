@@ -48,9 +48,9 @@ public class baseOP : MonoBehaviour {
             print("请指定游戏场景");
             return;
         }
-        // Load always uses the hide/show mapping, whatever _opType is: "0" shows, "1" hides, and
-        // any other value leaves the state unchanged.
-        changeHeidOrShowOp(SQLManager.GetInstance().GetOP(_opType, SQL_save_name, LevelInGame, sceneInGame));
+        // Load uses the mapping of _opType, as changeState does: "0" shows and "1" hides, inverse
+        // for putItem, and any other value leaves the state unchanged.
+        changeState(SQLManager.GetInstance().GetOP(_opType, SQL_save_name, LevelInGame, sceneInGame));
     }
 
     void getItemClick(Transform tr)

@@ -65,7 +65,7 @@ public class canOpen_closeGuiziRoot : baseGuizi
         if (tr == close_btn)
         {
             //改存档
-            if (saveOpenInfoKey != string.Empty)
+            if (saveRootInfo != string.Empty)
             {
                 SQLManager.GetInstance().ChangeOPState(saveRootInfo, LevelInGame, sceneInGame, false);
             }
@@ -86,7 +86,7 @@ public class canOpen_closeGuiziRoot : baseGuizi
         }
         else if (tr == open_btn)
         {
-            if (saveOpenInfoKey != string.Empty)
+            if (saveRootInfo != string.Empty)
             {
                 SQLManager.GetInstance().ChangeOPState(saveRootInfo, LevelInGame, sceneInGame, true);
             }

@@ -60,8 +60,8 @@ public class click_by_one_by_xieFU : baseGuizi
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
         if(go.name == "1")
         {
-            // check returns true only for a correct non-final digit; a wrong digit, or the final
-            // one, falls through to init, resetting the entry.
+            // check returns true for a correct non-final digit and for the solving one; a wrong
+            // digit, or a final one that GetCanOp refuses, falls through to init, resetting the entry.
             if (check(go.name))
                 return;
             init();
@@ -131,7 +131,7 @@ public class click_by_one_by_xieFU : baseGuizi
                     onOpen();
                     isOver = true;
                 }
-                return false;
+                return isOver;
             }
             else
             {

@@ -123,7 +123,7 @@ public class g1_dadishu : baseGuizi {
             }
             else
             {
-                timerManager.GetInstance().addTimer(3.0f, nextGame);
+                timerID1 = timerManager.GetInstance().addTimer(3.0f, nextGame);
                 GameManager.GetInstance().showTip(17);
             }
             return;

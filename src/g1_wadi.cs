@@ -110,6 +110,7 @@ public class g1_wadi : baseGuizi {
 	void init(){
 		CanWorktime = 10;
 		cur_Worktime = 10;
+		updataShowTime ();
 
 		for(int i = 0; i < lineroot1.childCount;i++){
 			lineroot1.GetChild (i).gameObject.SetActive(false);

@@ -292,13 +292,13 @@ public class readTipData : MonoBehaviour
 
                         ArrayList list = new ArrayList();
                         string plot_ky = xmlNode.ChildNodes[0].ChildNodes[0].InnerText;
-                        string GameID = xmlNode.ChildNodes[1].ChildNodes[0].InnerText;
-                        // Rows with an empty page cell are skipped instead of being stored under a
-                        // missing page.
-                        if (xmlNode.ChildNodes[2].ChildNodes[0] == null)
+                        // Rows with an empty game id, page or text cell are skipped instead of being
+                        // stored under a missing key.
+                        if (xmlNode.ChildNodes[1]?.ChildNodes[0] == null || xmlNode.ChildNodes[2]?.ChildNodes[0] == null || xmlNode.ChildNodes[3]?.ChildNodes[0] == null)
                         {
                             continue;
                         }
+                        string GameID = xmlNode.ChildNodes[1].ChildNodes[0].InnerText;
                         string Page = xmlNode.ChildNodes[2].ChildNodes[0].InnerText;
                         string data_en = xmlNode.ChildNodes[3].ChildNodes[0].InnerText;
                         dire_cui_key.Add(plot_ky, data_en);

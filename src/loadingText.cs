@@ -18,6 +18,9 @@ public class loadingText : MonoBehaviour {
     /// </summary>
     void over()
     {
+        // A destroyed Text kills its tween too; then the dots stop.
+        if (tt == null)
+            return;
         tt.text = string.Empty;
         tt.DOText(".....", 1).OnKill(over);
     }

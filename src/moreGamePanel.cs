@@ -39,8 +39,8 @@ public class moreGamePanel : MonoBehaviour {
 			clone.SetParent (Content, false);
 		}
 		// Each item gets 620 units of width; for example 3 games give a content width of 1860. The
-		// count comes from urlList, not from the icons shown.
-		Content.gameObject.GetComponent<RectTransform> ().sizeDelta = new Vector2 (620*MoreGameManager.GetInstance().urlList.Count,Content.gameObject.GetComponent<RectTransform>().sizeDelta.y);
+		// count comes from the icons shown.
+		Content.gameObject.GetComponent<RectTransform> ().sizeDelta = new Vector2 (620*MoreGameManager.GetInstance().iconInfo.Count,Content.gameObject.GetComponent<RectTransform>().sizeDelta.y);
 	}
 
 	public void onClick(Transform tr){

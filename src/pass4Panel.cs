@@ -38,12 +38,10 @@ public class pass4Panel : MonoBehaviour {
 
 	void Click(Transform tr){
 		if(tr == mask){
-					// If no ad object exists, the tap does nothing at all, including no scene
-					// change.
-					if(ad_script.instance == null){
-						return;
+					// The banner is hidden only when an ad object exists.
+					if(ad_script.instance != null){
+						ad_script.GetInstance ().hiedBanner ();
 					}
-					ad_script.GetInstance ().hiedBanner ();
 					// Sets the level to 122 and then goes through the loading scene.
 					GameManager.cur_level = 122;
 					Application.LoadLevelAsync("loading");

@@ -488,7 +488,7 @@ public class scenePanel_common : MonoBehaviour {
             // Only eventOver1 to eventOver4 are restored; eventOver5 keeps its current value
             // across a reload.
             GetType().GetField("eventOver" + i).SetValue(this, value);
-            changeValueEvent(1, value);
+            changeValueEvent(i, value);
         }
         ////-------------------------------------显示改img
 

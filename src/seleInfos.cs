@@ -101,8 +101,8 @@ public class seleInfos : MonoBehaviour {
                         ArrayList talkList = new ArrayList();
                         //获取要读语言的国家
                         string conutry = path.ChildNodes[0].ChildNodes[0].InnerText;
-                        string time = path.ChildNodes[1].ChildNodes[0].InnerText;
-                        // An empty id cell ends the whole read, so no row after it is loaded.
+                        string time = path.ChildNodes[1]?.ChildNodes[0]?.InnerText ?? string.Empty;
+                        // An empty or missing id cell ends the whole read, so no row after it is loaded.
                         if (time == string.Empty)
                         {
                             return;

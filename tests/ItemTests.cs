@@ -77,6 +77,10 @@ public class ItemTests
         Assert.Equal(new[] { "LookItem1" }, gameSceneManager.instance.itemList);
         Assert.Null(gameSceneManager.instance.GetSelectOBJ());
         Assert.True(SQLManager.GetInstance().GetPutItemState("key", 1, 1));
+        // The spot (a put-item op) loads as it was left: a saved 1 shows it.
+        Level1.Again();
+        Level1.Open(2);
+        Assert.True(Play.Shown(spot));
         Assert.Empty(Host.Errors);
     });
 

@@ -10,7 +10,9 @@ public class MoreGameTests
     const string Panel = "Canvas_ui/Root/moreGamePanel(Clone)";
     static readonly byte[] Png = System.Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAMAAAACCAIAAAASFvFNAAAAD0lEQVR4nGP4z8AARQwMADvkBf7CBKNMAAAAAElFTkSuQmCC");
 
-    static string Serve()
+    const string Config = "http://a.example/|1|100\r\nhttp://self.example/|2|624\nbad line\nhttp://c.example/|3|101\n";
+
+    static string Serve(string config)
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -28,7 +30,7 @@ public class MoreGameTests
                 try { c = http.GetContext(); } catch { return; }
                 string path = c.Request.Url.AbsolutePath;
                 byte[] body = path.EndsWith("config.txt")
-                    ? Encoding.UTF8.GetBytes("http://a.example/|1|100\r\nhttp://self.example/|2|624\nbad line\nhttp://c.example/|3|101\n")
+                    ? Encoding.UTF8.GetBytes(config)
                     : Png;
                 c.Response.OutputStream.Write(body, 0, body.Length);
                 c.Response.Close();
@@ -41,7 +43,7 @@ public class MoreGameTests
     public void MoreGamesListsTheDownloadedGamesAndOpensTheirAddresses() => Play.Run(() =>
     {
         Play.Start();
-        GameManager.MoreGameURL = Serve();
+        GameManager.MoreGameURL = Serve(Config);
         Play.Click("Canvas_scene/homePanel(Clone)/more");
         Host.Frame(5);
         string content = Panel + "/root/Scroll View/Viewport/Content";
@@ -56,6 +58,17 @@ public class MoreGameTests
         Host.Wait(0.4f);
         Assert.False(Play.Shown(Panel));
         Assert.Empty(Host.Errors);
+    });
+
+    [Fact]
+    public void AListOfOnlyThisGameShowsAnEmptyPanel() => Play.Run(() =>
+    {
+        Play.Start();
+        GameManager.MoreGameURL = Serve("http://self.example/|2|624\n");
+        Play.Click("Canvas_scene/homePanel(Clone)/more");
+        Host.Frame(5);
+        Assert.True(Play.Shown(Panel));
+        Assert.Equal(0, GameObject.Find(Panel + "/root/Scroll View/Viewport/Content").transform.childCount);
     });
 
     [Fact]

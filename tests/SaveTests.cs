@@ -1,5 +1,6 @@
 using System.IO;
 using Microsoft.Data.Sqlite;
+using SQLiter;
 using UnityEngine;
 using Xunit;
 
@@ -34,12 +35,20 @@ public class SaveTests
         Assert.False(sql.GetOPState("box", 2, 1, false));
         Assert.True(sql.GetOPState("box", 2, 1, true));
         Assert.Equal("it's here", sql.GetDataByKey("_note", 2, 1, 0));
-        Assert.Equal("L21_OverGuiZi3|1", FromFile("L21_OverGuiZi3"));
+        // Level 1 scene 12 and level 11 scene 2 keep rows of their own.
+        sql.SaveOverGuiZi(1, 12, 0, 1);
+        sql.SaveOverGuiZi(11, 2, 0, 0);
+        Assert.Equal(1, sql.GetOverGuiZi(1, 12, 0));
+        Assert.Equal("L2_1_OverGuiZi3|1", FromFile("L2_1_OverGuiZi3"));
+        // Two names may hold the same value.
+        SQLiteTT.Instance.AddData("a", 2, 1, "same");
+        SQLiteTT.Instance.AddData("b", 2, 1, "same");
+        Assert.Equal("same", SQLiteTT.Instance.GetValue("a"));
         sql.DeleAllData(2);
         Assert.Equal(-1, sql.GetOverGuiZi(2, 1, 3));
         Assert.False(sql.GetOPState("box", 2, 2, false));
         Assert.Equal(0, sql.GetOverGuiZi(3, 1, 3));
-        Assert.Null(FromFile("L21_OverGuiZi3"));
+        Assert.Null(FromFile("L2_1_OverGuiZi3"));
         sql.DeleAll();
         Assert.Equal(-1, sql.GetOverGuiZi(3, 1, 3));
         Assert.Empty(Host.Errors);

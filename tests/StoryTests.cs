@@ -75,4 +75,16 @@ public class StoryTests
         Assert.True(Play.Shown("Canvas_scene/homePanel(Clone)"));
         Assert.Empty(Host.Errors);
     });
+
+    [Fact]
+    public void WithNoAdObjectPass4sMaskStillGoesHome() => Play.Run(() =>
+    {
+        Level1.Enter();
+        Level1.Open(17);
+        Object.Destroy(ad_script.instance.gameObject);
+        Host.Wait(7f);
+        Play.Click("Canvas_ui/Root/pass4(Clone)/mask");
+        Host.Wait(0.2f);
+        Assert.True(Play.Shown("Canvas_scene/homePanel(Clone)"));
+    });
 }

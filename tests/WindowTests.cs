@@ -24,6 +24,9 @@ public class WindowTests
         Assert.False(Play.Shown(w + "root/cab/root"));
         Assert.Equal(0, SQLManager.GetInstance().GetGuiZiState("box", 1, 1));
         Assert.False(SQLManager.GetInstance().GetOPState("cabRoot", 1, 1, true));
+        // cab2 saves its root under saveRootInfo alone.
+        Play.Click(w + "root/cab2/close_btn");
+        Assert.False(SQLManager.GetInstance().GetOPState("cab2Root", 1, 1, true));
         Play.Click(w + "root/cab/open_btn");
         Assert.True(Level1.Active("world1", "mask11/root/bg/openGuiziRoot/box"));
         Assert.False(Play.Shown(w + "root/cover"));
@@ -54,6 +57,7 @@ public class WindowTests
         Assert.False(Play.Shown(w + "return"));
         Host.Wait(0.7f);
         Assert.True(Play.Shown(w + "return"));
+        Assert.True(Play.Printed("没有找到需要调用的物体"));
         Assert.False(Play.Shown(w + "root/prize"));
         Play.Click(w + "root/sel/sele2");
         Assert.True(Play.Shown(w + "root/sel/openRoot"));

@@ -137,8 +137,7 @@ namespace SQLiter
         public void AddData(string name,int level,int scene,string value)
         {
             // INSERT OR REPLACE works because name is UNIQUE, so re-adding a name replaces its
-            // row. value is also UNIQUE, so storing an equal value under another name replaces
-            // that other row.
+            // row.
             _sqlString = "INSERT OR REPLACE INTO "+SQL_TABLE_NAME + " (" + COL_NAME + "," + COL_LEVEL + "," + COL_SCENE + "," + COL_VALUE + ") " + "VALUES ('" + SqlText(name) + "',"+level+","+scene+",'"+SqlText(value)+"');";
 
             if (DebugMode)
@@ -162,6 +161,7 @@ namespace SQLiter
 
                 // Column 2 is times, matching the column order name, level, times.
                 int times = _reader.GetInt32(2);
+                _reader.Close();
 
                 // With 3 uses left the row is updated to 2. With 1 left the row is deleted.
                 if (times > 1)
@@ -171,7 +171,6 @@ namespace SQLiter
                 }
                 else
                 {
-                    // Deletes by name alone, across every level.
                     DeleteInfo(nameKey);
                 }
                
@@ -193,14 +192,14 @@ namespace SQLiter
         }
         public void DeleteInfo(string nameKey)
         {//通过主键
-            ExecuteNonQuery("DELETE FROM infos_inventory WHERE name='" + SqlText(nameKey)+"'");
+            ExecuteNonQuery("DELETE FROM infos_inventory WHERE name='" + SqlText(nameKey)+"'"+ " AND level='" + GameManager.cur_level + "'");
 
         }
         public void Add_inventoryItem(string name, int level,  int times)
         {
 
-            // name is UNIQUE in this table, so the same item name in another level replaces the
-            // earlier row.
+            // name and level are UNIQUE together, so re-adding an item in the same level replaces
+            // its row.
             _sqlString = "INSERT OR REPLACE INTO " + SQL_TABLE_NAME_INVENTORY + " (" + COL_NAME + "," + COL_LEVEL +"," + COL_USETIM + ") " + "VALUES ('" + SqlText(name) + "'," + level +  "," + times + ");";
 
             if (DebugMode)
@@ -293,7 +292,7 @@ namespace SQLiter
                 _command.ExecuteNonQuery();
 
 
-                _sqlString = "CREATE TABLE IF NOT EXISTS "+SQL_TABLE_NAME+" ("+COL_NAME+" TEXT UNIQUE, "+COL_LEVEL+" INTEGER, "+COL_SCENE+" INTEGER, "+COL_VALUE+" TEXT UNIQUE"+")";
+                _sqlString = "CREATE TABLE IF NOT EXISTS "+SQL_TABLE_NAME+" ("+COL_NAME+" TEXT UNIQUE, "+COL_LEVEL+" INTEGER, "+COL_SCENE+" INTEGER, "+COL_VALUE+" TEXT"+")";
     
                         _command.CommandText = _sqlString;
                 _command.ExecuteNonQuery();
@@ -334,6 +333,7 @@ namespace SQLiter
             _reader.Close();
 
             // cheking if our needed table exist
+            _createNewTavle = false;
             _command.CommandText = "SELECT name FROM sqlite_master WHERE name='" + SQL_TABLE_NAME_INVENTORY + "'";
             _reader = _command.ExecuteReader();
 
@@ -341,8 +341,6 @@ namespace SQLiter
             {
                 Debug.Log("SQLiter - Could not find SQLite table "+ SQL_TABLE_NAME_INVENTORY);
                
-                // The flag is shared and never reset. If OPINFO was missing, this path drops and
-                // recreates the inventory table even when it exists.
                 _createNewTavle = true;
 
             }
@@ -356,7 +354,7 @@ namespace SQLiter
                 _command.CommandText = "DROP TABLE IF EXISTS "+ SQL_TABLE_NAME_INVENTORY;
                 _command.ExecuteNonQuery();
 
-                _sqlString = "CREATE TABLE IF NOT EXISTS "+ SQL_TABLE_NAME_INVENTORY + " ("+COL_NAME+ " TEXT UNIQUE, " + COL_LEVEL+ " INTEGER, " + COL_USETIM + " INTEGER" + ")";
+                _sqlString = "CREATE TABLE IF NOT EXISTS "+ SQL_TABLE_NAME_INVENTORY + " ("+COL_NAME+ " TEXT, " + COL_LEVEL+ " INTEGER, " + COL_USETIM + " INTEGER, UNIQUE(" + COL_NAME + "," + COL_LEVEL + ")" + ")";
                 _command.CommandText = _sqlString;
                 _command.ExecuteNonQuery();
             }
