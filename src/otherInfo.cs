@@ -60,24 +60,24 @@ public class otherInfo : MonoBehaviour
 		xmlDoc.XmlResolver = null;
 		TextAsset textAsset = Resources.Load ("Data/OtherInfo") as TextAsset;
 		xmlDoc.LoadXml(textAsset.text);
-		XmlNodeList node = null;
-		foreach (XmlNode nodes in xmlDoc.LastChild.ChildNodes) 
+		XmlNodeList rows = null;
+		foreach (XmlNode sheet in xmlDoc.LastChild.ChildNodes) 
 		{
-			if(nodes.Attributes.Count >0 )
+			if(sheet.Attributes.Count >0 )
 			{
 				// Only the worksheet whose first attribute is "Sheet1" is read; if none matches,
 				// the table stays empty.
-				if(nodes.Attributes[0].Value == "Sheet1")
+				if(sheet.Attributes[0].Value == "Sheet1")
 				{
-					node = nodes.FirstChild.ChildNodes;
+					rows = sheet.FirstChild.ChildNodes;
 				}
 			}
 		}
 		
-		if(node!=null)
+		if(rows!=null)
 		{
 			int row = 0;
-			foreach (XmlNode temp in node) 
+			foreach (XmlNode temp in rows) 
 			{
 				if(temp.Name == "Row")
 				{
@@ -91,32 +91,32 @@ public class otherInfo : MonoBehaviour
 					{
 						Dictionary<string , string> _tempDic = new Dictionary<string, string>();
 						
-						string sGameID = temp.ChildNodes[0].ChildNodes[0].InnerText;
-						string state = temp.ChildNodes[1].ChildNodes[0].InnerText;
-						string China = temp.ChildNodes[2].ChildNodes[0].InnerText;
+						string contury = temp.ChildNodes[0].ChildNodes[0].InnerText;
+						string gameID = temp.ChildNodes[1].ChildNodes[0].InnerText;
+						string text = temp.ChildNodes[2].ChildNodes[0].InnerText;
 						
 						// The outer key is the second cell and the inner key the first, so
 						// getInfo(gameID) expects the ID in the second column and the country in
 						// the first.
-						_tempDic.Add(sGameID , China);
+						_tempDic.Add(contury , text);
 						
 						// An empty first cell ends parsing, so rows after a blank row are never
 						// loaded.
-						if(sGameID == string.Empty)
+						if(contury == string.Empty)
 						{
 							return;
 						}
-						if(!langhuageDire.ContainsKey(state))
+						if(!langhuageDire.ContainsKey(gameID))
 						{
-							langhuageDire.Add(state, _tempDic);
+							langhuageDire.Add(gameID, _tempDic);
 						}else
 						{
-							if(!langhuageDire[state].ContainsKey(sGameID))
+							if(!langhuageDire[gameID].ContainsKey(contury))
 							{
-								langhuageDire[state].Add(sGameID , China);
+								langhuageDire[gameID].Add(contury , text);
 							}else
 							{
-								langhuageDire[state][sGameID] = China;
+								langhuageDire[gameID][contury] = text;
 							}
 						}
 						

@@ -71,24 +71,24 @@ public class talkInfos : MonoBehaviour {
     {
         XmlDocument xmldoc = new XmlDocument();
         xmldoc.XmlResolver = null;
-        TextAsset ttt = Resources.Load("Data/talkInfo") as TextAsset;
-        xmldoc.LoadXml(ttt.text);
-        XmlNodeList tem = null;
+        TextAsset textAsset = Resources.Load("Data/talkInfo") as TextAsset;
+        xmldoc.LoadXml(textAsset.text);
+        XmlNodeList rows = null;
         // Takes the child of the last top-level node whose first attribute is "Sheet1"; the rows
         // are the children of that node's first child.
         foreach (XmlNode xn in xmldoc.LastChild.ChildNodes)
         {
             if (xn.Attributes.Count > 0 && xn.Attributes[0].Value == "Sheet1")
             {
-                tem = xn.FirstChild.ChildNodes;
+                rows = xn.FirstChild.ChildNodes;
             }
         }
-        if (tem != null)
+        if (rows != null)
         {
             int i = 0;
-            foreach (XmlNode path in tem)
+            foreach (XmlNode row in rows)
             {
-                if (path.Name == "Row")
+                if (row.Name == "Row")
                 {
                     i++;
                     // The first row is the header.
@@ -98,13 +98,13 @@ public class talkInfos : MonoBehaviour {
                         continue;
                     }
                     // Rows with an empty first cell are skipped.
-                    if (path.ChildNodes[0] != null && path.ChildNodes[0].ChildNodes[0] != null)
+                    if (row.ChildNodes[0] != null && row.ChildNodes[0].ChildNodes[0] != null)
                     {
                         Dictionary<string, ArrayList> menu = new Dictionary<string, ArrayList>();
                         ArrayList talkList = new ArrayList();
                         //获取要读语言的国家
-                        string conutry = path.ChildNodes[0].ChildNodes[0].InnerText;
-                        string time = path.ChildNodes[1].ChildNodes[0].InnerText;
+                        string conutry = row.ChildNodes[0].ChildNodes[0].InnerText;
+                        string time = row.ChildNodes[1].ChildNodes[0].InnerText;
                         // An empty id cell ends the whole read, so no row after it is loaded.
                         if (time == string.Empty)
                         {
@@ -112,23 +112,23 @@ public class talkInfos : MonoBehaviour {
                         }
                         // Lines start at the third column; empty cells are dropped, so the later
                         // lines move down one index for each gap.
-                        for (int j = 2; j < path.ChildNodes.Count; j++)
+                        for (int j = 2; j < row.ChildNodes.Count; j++)
                         {
-                            if (path.ChildNodes[j].ChildNodes[0] != null)
+                            if (row.ChildNodes[j].ChildNodes[0] != null)
                             {
-                                talkList.Add(path.ChildNodes[j].ChildNodes[0].InnerText);
+                                talkList.Add(row.ChildNodes[j].ChildNodes[0].InnerText);
                             }
                         }
 
-                        List<Dictionary<string, ArrayList>> tt = new List<Dictionary<string, ArrayList>>();
+                        List<Dictionary<string, ArrayList>> menuList = new List<Dictionary<string, ArrayList>>();
                         menu.Add(conutry, talkList);
-                        tt.Add(menu);
+                        menuList.Add(menu);
                         // Add throws when the id already exists, and the catch then appends this
                         // country to that id. Example: rows (中国, 3) and (USA, 3) give "3" → [{中国:
                         // …}, {USA: …}].
                         try
                         {
-                            langhuageDire.Add(time, tt);
+                            langhuageDire.Add(time, menuList);
 
                         }
                         catch (System.ArgumentException)
