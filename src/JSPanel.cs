@@ -39,15 +39,15 @@ public class JSPanel : MonoBehaviour {
 	}
 
 	public void onClick(GameObject go){
-		Transform parent = go.transform;
+		Transform goTrans = go.transform;
 		audioManager.GetInstance ().PlaySoundEffect ("music/btnCommon");
 		// The page moves by exactly one per click, and the arrow at either end is hidden, so
 		// nowPage stays between 1 and pageCount.
-		if (parent == Last_btn) {
+		if (goTrans == Last_btn) {
 			nowPage--;
-		} else if(parent==Next_btn){
+		} else if(goTrans==Next_btn){
 			nowPage++;
-		}else if(parent==close_btn1){			
+		}else if(goTrans==close_btn1){			
             root.DOScale(new Vector3(0, 0, 0), 0.4f).SetEase(Ease.InBack).OnKill(() => { Destroy(gameObject); });
 		}
 		// This also runs on close, which redraws the current page while the panel shrinks.

@@ -95,11 +95,11 @@ public class MoreGameManager : MonoBehaviour{
 		string random = DateTime.Now.ToString ("yyyymmddhhmmss");
 		// Icons are fetched as "MoreGameURL + id + .PNG". The config path adds a "/" but this one
 		// does not, so MoreGameURL must work for both.
-		string listUrl=GameManager.MoreGameURL+index+".PNG?v="+random;
-		WWW www = new WWW (listUrl);
+		string iconUrl=GameManager.MoreGameURL+index+".PNG?v="+random;
+		WWW www = new WWW (iconUrl);
 		yield return www;
-		Texture2D SpriteNetW = www.texture;
-		Sprite sp = Sprite.Create (SpriteNetW, new Rect (0, 0, SpriteNetW.width, SpriteNetW.height),new Vector2(0.5f, 0.5f));
+		Texture2D iconTexture = www.texture;
+		Sprite sp = Sprite.Create (iconTexture, new Rect (0, 0, iconTexture.width, iconTexture.height),new Vector2(0.5f, 0.5f));
 		// Ids are parsed as int here, so a non-numeric id throws.
 		iconInfo.Add (int.Parse(index), sp);
 		// The callback fires only when every icon has arrived. One failed download means it never

@@ -257,23 +257,23 @@ public class SQLManager : MonoBehaviour {
 	/// <summary>
 	/// 添加一个可以打开的物体名称
 	/// </summary>
-	/// <param name="DontCanOpen">Name.</param>
-	public void addCanOpenName(string DontCanOpen,int sceneIndex,int levelIndex)
+	/// <param name="CanOpen">Name.</param>
+	public void addCanOpenName(string CanOpen,int sceneIndex,int levelIndex)
 	{
 		// A name is first removed from the can't-open list, so it stays in at most one of the two
 		// lists.
-		deleDontCanOpenName(DontCanOpen,sceneIndex,levelIndex);
+		deleDontCanOpenName(CanOpen,sceneIndex,levelIndex);
 		string allOpen =GetAllCanOpenName(levelIndex,sceneIndex);
 		if(allOpen != "-1")
 		{
-			if(!isContainsValue(allOpen,DontCanOpen))
+			if(!isContainsValue(allOpen,CanOpen))
 			{
-				allOpen +="," +DontCanOpen ;
+				allOpen +="," +CanOpen ;
 			}
 
 		}else
 		{
-			allOpen = DontCanOpen;
+			allOpen = CanOpen;
 		}
 		SetAllCanOpenName(levelIndex,sceneIndex,allOpen);
 	}

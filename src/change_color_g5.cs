@@ -47,12 +47,12 @@ public class change_color_g5 : baseGuizi {
     /// <summary>
     /// Called through btnClick or btnClick_c on a grandchild; the sender's name picks the light.
     /// </summary>
-    public void Click1(GameObject tr)
+    public void Click1(GameObject go)
     {
         if (isPass)
             return;
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
-        changeState(tr.name);
+        changeState(go.name);
         check();
 
     }

@@ -5,8 +5,8 @@ public class checkCanStar : MonoBehaviour {
     void Awake()
     {
         // Any non-zero value counts as unlocked; 0 is the default when the key is missing.
-        int cant = PlayerPrefs.GetInt("canStart",0);
-        if (cant == 0)
+        int canStart = PlayerPrefs.GetInt("canStart",0);
+        if (canStart == 0)
         {
         }else{
             transform.Find("点击打开柜子").gameObject.SetActive(false);

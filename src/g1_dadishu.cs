@@ -17,7 +17,7 @@ public class g1_dadishu : baseGuizi {
     Transform CZtr;
     bool isShow;
     int[] showItemList = new int[3];
-    int MaxCount = 0;
+    int cur_boShu = 0;
     int czTimeID;
     int isOKCount = 0;
     bool isInit;
@@ -35,9 +35,9 @@ public class g1_dadishu : baseGuizi {
     {
         if (!isInit)
             return;
-        // Counters reset before showMouse, since showMouse raises MaxCount to 1 for the first
+        // Counters reset before showMouse, since showMouse raises cur_boShu to 1 for the first
         // wave.
-        MaxCount = 0;
+        cur_boShu = 0;
         isOKCount = 0;
         isShow = false;
         showMouse();
@@ -95,7 +95,7 @@ public class g1_dadishu : baseGuizi {
     void showMouse()
     {
         isShow = true;
-        MaxCount++;
+        cur_boShu++;
         setNextShowCount();
         // Each wave lasts 2 s; moles rise for 1.3 s and start hiding at 1.6 s.
         timerID1 = timerManager.GetInstance().addTimer(2.0f, OverShow);
@@ -115,7 +115,7 @@ public class g1_dadishu : baseGuizi {
     void OverShow(int id, object obj)
     {
         // Checked after the wave ends, so a wave counts fully before the total is judged.
-        if (MaxCount == max_boShu)
+        if (cur_boShu == max_boShu)
         {
             if (isOKCount >= 21)
             {

@@ -183,7 +183,7 @@ public class g1_wadi : baseGuizi {
 		if(fw == 1){
 			showCT1.gameObject.SetActive (false);
 			if (startrt > 1) {
-				Transform childRock1 = getRockRootName (root).Find (startrt - 1 + "");
+				Transform childRock1 = getRockRoot (root).Find (startrt - 1 + "");
 				if (childRock1 != null) {
 					// A rock whose first child is named "1" blocks upward shots and is never
 					// destroyed by them. The name "2" does the same for downward shots.
@@ -202,7 +202,7 @@ public class g1_wadi : baseGuizi {
 				check ();
 				return;
 			}
-			Transform childRock = getRockRootName (root).Find (startrt + "");
+			Transform childRock = getRockRoot (root).Find (startrt + "");
 			if(childRock != null){
 				// An active rock facing this way stops the shot before it enters the cell.
 				if(childRock.GetChild(0).name == "1" && childRock.gameObject.activeSelf){
@@ -224,7 +224,7 @@ public class g1_wadi : baseGuizi {
 		}else if(fw == 2){
 			showCT2.gameObject.SetActive (false);
 			if (startrt < 6) {
-				Transform childRock1 = getRockRootName (root).Find (startrt + 1 + "");
+				Transform childRock1 = getRockRoot (root).Find (startrt + 1 + "");
 				if (childRock1 != null) {
 					if (childRock1.GetChild (0).name != "2") {
 						childRock1.gameObject.SetActive (false);
@@ -238,7 +238,7 @@ public class g1_wadi : baseGuizi {
 				check ();
 				return;
 			}
-			Transform childRock = getRockRootName (root).Find(startrt+"");
+			Transform childRock = getRockRoot (root).Find(startrt+"");
 			if(childRock != null){
 				if(childRock.GetChild(0).name == "2" && childRock.gameObject.activeSelf){
 					workBtn.gameObject.SetActive (true);
@@ -302,7 +302,7 @@ public class g1_wadi : baseGuizi {
 	/// <summary>
 	/// Returns null for any transform that is not one of the four lanes.
 	/// </summary>
-	Transform getRockRootName(Transform tr){
+	Transform getRockRoot(Transform tr){
 		if(tr == lineroot1){
 			return rootRock1;
 		}else if(tr == lineroot2){

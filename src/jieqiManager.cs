@@ -62,14 +62,14 @@ public class jieqiManager : MonoBehaviour
 
         // Each world reacts only to one exact marker value. Passing it without landing on it
         // triggers nothing.
-        int sceneId = GameManager.GetInstance().GetCurWorld();
+        int curWorld = GameManager.GetInstance().GetCurWorld();
 
-        if (sceneId == 1 && curJQ == 6)
+        if (curWorld == 1 && curJQ == 6)
         {
             GameObject pass = PanelManager.GetInstance().LoadOther("Prefabs/public/pass1", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
 
         }
-        else if (sceneId == 2 && curJQ == 11)
+        else if (curWorld == 2 && curJQ == 11)
         {
             GameObject pass = PanelManager.GetInstance().LoadOther("Prefabs/public/pass2", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
 
@@ -77,7 +77,7 @@ public class jieqiManager : MonoBehaviour
             gameSceneManager.instance.useItem("g1_qiuying", true);
             gameSceneManager.instance.useItem("g1_qiuying", true);
         }
-        else if (sceneId == 3 && curJQ == 15)
+        else if (curWorld == 3 && curJQ == 15)
         {
 
             GameObject pass = PanelManager.GetInstance().LoadOther("Prefabs/public/pass3", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
@@ -94,7 +94,7 @@ public class jieqiManager : MonoBehaviour
             // The 0.2 s delay lets the state changes land before scene19 rebuilds.
             timerManager.GetInstance().addTimer(0.2f, change19);
         }
-        else if (sceneId == 4 && curJQ == 19)
+        else if (curWorld == 4 && curJQ == 19)
         {
             changeState_donOpen(4 + "", 18);
             changeState_donOpen(10 + "", 18);

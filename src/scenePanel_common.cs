@@ -426,15 +426,15 @@ public class scenePanel_common : MonoBehaviour {
     {
         for (int i = 1; i <= 21; i++)
         {
-            int itemStr = SQLManager.GetInstance().GetOverGuiZi(GameManager.cur_level, Cur_scene, i);
-            int itemStr2 = SQLManager.GetInstance().GetOverGuiZi(GameManager.cur_level, Cur_scene, i);
+            int overState = SQLManager.GetInstance().GetOverGuiZi(GameManager.cur_level, Cur_scene, i);
+            int overState2 = SQLManager.GetInstance().GetOverGuiZi(GameManager.cur_level, Cur_scene, i);
             bool isShow = false;
             bool isShow2 = false;
-            if (itemStr == 1)
+            if (overState == 1)
             {
                 isShow = true;
             }
-            if (itemStr2 == 1)
+            if (overState2 == 1)
             {
                 isShow2 = true;
             }

@@ -102,9 +102,9 @@ public class voicePanel : MonoBehaviour
     {
         // Bar shrinks as the value rises: with width 200 and value 0.25 the width is 150 and x
         // moves by 118 × 0.25 = 29.5.
-        float sizeY = sizeDZX - sizeDZX * slider.value;
+        float sizeX = sizeDZX - sizeDZX * slider.value;
         float AnchorPosX1 = AnchorPosX + AnchorWidth * slider.value;
-        value1.DOSizeDelta(new Vector2(sizeY, value1.sizeDelta.y), 0.1f);
+        value1.DOSizeDelta(new Vector2(sizeX, value1.sizeDelta.y), 0.1f);
         value1.DOAnchorPosX(AnchorPosX1, 0.1f);
     }
 
@@ -112,9 +112,9 @@ public class voicePanel : MonoBehaviour
     {
         // Uses voice1's base width and position for voice2 too, so both bars are assumed to share
         // the same layout.
-        float sizeY = sizeDZX - sizeDZX * slider2.value;
+        float sizeX = sizeDZX - sizeDZX * slider2.value;
         float AnchorPosX1 = AnchorPosX + AnchorWidth * slider2.value;
-        value2.DOSizeDelta(new Vector2(sizeY, value2.sizeDelta.y), 0.1f);
+        value2.DOSizeDelta(new Vector2(sizeX, value2.sizeDelta.y), 0.1f);
         value2.DOAnchorPosX(AnchorPosX1, 0.1f);
     }
 

@@ -209,17 +209,17 @@ namespace SQLiter
             ExecuteNonQuery(_sqlString);
 
         }
-        public void DeleteInfo(string nameKey,string column)
+        public void DeleteInfo(string columnValue,string column)
         {//指定删除方式
             // Only "level" and "scene" do anything; any other column name is ignored.
             switch (column)
             {
 
                 case COL_LEVEL:
-                    ExecuteNonQuery("DELETE FROM "+SQL_TABLE_NAME+ " WHERE level='" + SqlText(nameKey) + "'");
+                    ExecuteNonQuery("DELETE FROM "+SQL_TABLE_NAME+ " WHERE level='" + SqlText(columnValue) + "'");
                     break;
                 case COL_SCENE:
-                    ExecuteNonQuery("DELETE FROM " + SQL_TABLE_NAME + " WHERE scene='" + SqlText(nameKey) + "'");
+                    ExecuteNonQuery("DELETE FROM " + SQL_TABLE_NAME + " WHERE scene='" + SqlText(columnValue) + "'");
                     break;
             }
 
