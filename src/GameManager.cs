@@ -86,7 +86,7 @@ public class GameManager : MonoBehaviour
 
 	void showInChina()
 	{
-		GameObject go = PanelManager.GetInstance().LoadOther("Prefabs/public/gotoChina",GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+		PanelManager.GetInstance().LoadOther("Prefabs/public/gotoChina",GameObject.Find("Canvas_ui/Root").transform);
 	}
 	bool checkInChina()
 	{
@@ -340,17 +340,14 @@ public class GameManager : MonoBehaviour
 
 	public Sprite loadUISprite(string path)
 	{
-		Sprite sprite = Resources.Load (path,
+		return Resources.Load (path,
 			                typeof(Sprite)) as Sprite;
-		return sprite;
 	}
 
 	public Sprite loadUISpriteByCruLevel(string name)
 	{
-		Sprite sprite = Resources.Load (GameManager.cur_level+"/" + name,
+		return Resources.Load (GameManager.cur_level+"/" + name,
 			                typeof(Sprite)) as Sprite;
-
-		return sprite;
 	}
 
 	public static bool GetPJState()
@@ -572,7 +569,7 @@ public class GameManager : MonoBehaviour
 
 	public void showStore()
 	{
-		GameObject go = PanelManager.GetInstance().LoadOther("Prefabs/public/storePanel" , GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+		PanelManager.GetInstance().LoadOther("Prefabs/public/storePanel" , GameObject.Find("Canvas_ui/Root").transform);
 	}
 
 	public void BuyProduct(string productName)
@@ -754,7 +751,7 @@ public class GameManager : MonoBehaviour
 	public void showSelep(int id, float time)
 	{
 
-		GameObject go = PanelManager.GetInstance ().LoadOther ("Prefabs/public/sleepPanel", GameObject.Find ("Canvas_ui/Root").transform) as GameObject;
+		PanelManager.GetInstance ().LoadOther ("Prefabs/public/sleepPanel", GameObject.Find ("Canvas_ui/Root").transform);
 		// The timer carries id as its payload, and showTipOBJ casts it back to the tip id.
 		timerManager .GetInstance ().addTimer (time , showTipOBJ , id);
 	}

@@ -8,7 +8,7 @@ public class GameOver : MonoBehaviour {
 	
 		// Loads the ending panel under the UI root. This needs a "Canvas_ui/Root" object to exist
 		// in the scene.
-		GameObject panel = PanelManager.GetInstance ().LoadOther ("Prefabs/public/pass4",GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+		PanelManager.GetInstance ().LoadOther ("Prefabs/public/pass4",GameObject.Find("Canvas_ui/Root").transform);
 	}
 	
 	// Update is called once per frame

@@ -69,7 +69,7 @@ public class GameTIshi : MonoBehaviour
         xml.XmlResolver = null;
         // Expects the sheet, exported as spreadsheet XML, at Resources/Data/GameTip. If the asset
         // is absent, ta is null and LoadXml throws.
-        TextAsset ta = (TextAsset)Resources.Load("Data/GameTip") as TextAsset;
+        TextAsset ta = (TextAsset)Resources.Load("Data/GameTip");
         xml.LoadXml(ta.text);
         XmlNodeList sheet = null;
 

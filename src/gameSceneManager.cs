@@ -129,8 +129,7 @@ public class gameSceneManager : MonoBehaviour
     {
 
         // For example, level 3 loads from "game3/scene/".
-        GameObject obj = (GameObject)PanelManager.GetInstance().Load("game" + GameManager.cur_level + "/scene/", panelName, heidLastPanel);
-        return obj;
+        return (GameObject)PanelManager.GetInstance().Load("game" + GameManager.cur_level + "/scene/", panelName, heidLastPanel);
     }
 
     public void lastPanel(bool showInit = false, bool dele = false)

@@ -288,9 +288,6 @@ public class readTipData : MonoBehaviour
                     {
                         Dictionary<string, string> dire_cui_key = new Dictionary<string, string>();
                         Dictionary<string, Dictionary<string, string>> dire_cui = new Dictionary<string, Dictionary<string, string>>();
-                        Dictionary<string, Dictionary<string, Dictionary<string, string>>> dire = new Dictionary<string, Dictionary<string, Dictionary<string, string>>>();
-
-                        ArrayList list = new ArrayList();
                         string plot_ky = xmlNode.ChildNodes[0].ChildNodes[0].InnerText;
                         // Rows with an empty game id, page or text cell are skipped instead of being
                         // stored under a missing key.

@@ -66,12 +66,12 @@ public class jieqiManager : MonoBehaviour
 
         if (curWorld == 1 && curJQ == 6)
         {
-            GameObject pass = PanelManager.GetInstance().LoadOther("Prefabs/public/pass1", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            PanelManager.GetInstance().LoadOther("Prefabs/public/pass1", GameObject.Find("Canvas_ui/Root").transform);
 
         }
         else if (curWorld == 2 && curJQ == 11)
         {
-            GameObject pass = PanelManager.GetInstance().LoadOther("Prefabs/public/pass2", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            PanelManager.GetInstance().LoadOther("Prefabs/public/pass2", GameObject.Find("Canvas_ui/Root").transform);
 
             gameSceneManager.instance.useItem("g1_yumao", true);
             gameSceneManager.instance.useItem("g1_qiuying", true);
@@ -80,7 +80,7 @@ public class jieqiManager : MonoBehaviour
         else if (curWorld == 3 && curJQ == 15)
         {
 
-            GameObject pass = PanelManager.GetInstance().LoadOther("Prefabs/public/pass3", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            PanelManager.GetInstance().LoadOther("Prefabs/public/pass3", GameObject.Find("Canvas_ui/Root").transform);
 
 
             // Open states for scene 19 are written before the delayed refresh reads them.

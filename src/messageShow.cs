@@ -35,7 +35,6 @@ public class messageShow : MonoBehaviour {
 	}
 
 	public void onClick(GameObject go){
-		Transform parent = go.transform;
 		audioManager.GetInstance ().PlaySoundEffect ("music/btnCommon");
 		root.DOScale (new Vector3 (0, 0, 0), 0.3f).SetEase(Ease.InBack).OnKill(()=>{Destroy(gameObject);});
 	}

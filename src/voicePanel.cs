@@ -26,10 +26,9 @@ public class voicePanel : MonoBehaviour
 
     void Awake()
     {
-        uiManager ui = uiManager.instance;
         // The flag is only touched when a uiManager instance exists, matching the check in
         // OnDestroy.
-        if (ui != null)
+        if (uiManager.instance != null)
         {
             uiManager.isShowUI = true;
         }
